@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The player; enemies look at it and aim at it.
+/// </summary>
+public class PlayerCharacter : MonoBehaviour
+{
+}

@@ -1,0 +1,4 @@
+public class SaveManager
+{
+	public static int heart = 3;
+}
