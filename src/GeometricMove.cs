@@ -159,7 +159,7 @@ public class GeometricMove : MoveBase
 		float transitionDegrees = endAngle - startAngle;
 		
 		if(!reverse) {
-			return getPosition(startTransPos + 1.0f, endGeometry, endCenter, startTilt, endScales, endAngle , transitionDegrees);
+			return getPosition(startTransPos + 1.0f, endGeometry, endCenter, endTilt, endScales, startAngle , transitionDegrees);
 		}
 		else {
 			return getPosition(startTransPos + 0.0f, startGeometry, startCenter, startTilt, startScales, startAngle , transitionDegrees);

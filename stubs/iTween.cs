@@ -74,14 +74,19 @@ public class iTween : MonoBehaviour
 			else
 			{
 				from = current;
-				to = new Vector3(Get("x", from.x), Get("y", from.y), Get("z", from.z));
+				to = new Vector3(Get("x", 0), Get("y", 0), Get("z", 0));
 			}
 		}
 		float t = time > 0 ? Mathf.Clamp01((elapsed - delay) / time) : 1;
 		float eased = Ease((EaseType)(args["easetype"] ?? EaseType.linear), t);
 		if (kind == "value") gameObject.SendMessage((string)args["onupdate"], from.x + (to.x - from.x) * eased);
 		else if (kind == "rotate") transform.rotation = Quaternion.Lerp(fromRotation, toRotation, eased);
-		else current = Vector3.Lerp(from, to, eased);
+		else
+		{
+			// Only the named axes are written, so tweens of other axes can run alongside.
+			Vector3 value = Vector3.Lerp(from, to, eased), now = current;
+			current = new Vector3(args.ContainsKey("x") ? value.x : now.x, args.ContainsKey("y") ? value.y : now.y, args.ContainsKey("z") ? value.z : now.z);
+		}
 		if (t >= 1) Destroy(this);
 	}
 

@@ -25,6 +25,17 @@ public abstract class Scene
 	}
 
 	/// <summary>
+	/// An active object under an inactive parent, as scenes keep prefabs.
+	/// </summary>
+	protected static GameObject Prefab(string name)
+	{
+		GameObject prefab = new GameObject(name);
+		prefab.transform.parent = new GameObject("Prefabs").transform;
+		prefab.transform.parent.gameObject.SetActive(false);
+		return prefab;
+	}
+
+	/// <summary>
 	/// An enemy at z 10 that the given move drives once the frames run.
 	/// </summary>
 	protected static T AddEnemy<T>() where T : MoveBase, new()
