@@ -51,8 +51,6 @@ namespace UnityEngine
 		{
 			return Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
 		}
-
-		public override string ToString() { return name; }
 	}
 
 	public class GameObject : Object
