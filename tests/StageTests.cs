@@ -221,9 +221,9 @@ public class EffectTests : Scene
 		System.Console.SetOut(output);
 		try
 		{
-			Engine.Run(5, 1);
+			Engine.Run(5);
 			Assert.Equal(12, output.ToString().Split('\n').Count(l => l.StartsWith("[PerformanceCheck]")));
-			Engine.Run(5, 1);
+			Engine.Run(5);
 		}
 		finally
 		{

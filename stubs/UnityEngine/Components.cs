@@ -78,7 +78,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public float distance;
 	}
 
 	public static class Physics
@@ -92,7 +91,7 @@ namespace UnityEngine
 			{
 				Vector3 p = collider.transform.position - origin;
 				float along = Mathf.Clamp(Vector3.Dot(p, d), 0, maxDistance);
-				if ((p - d * along).magnitude <= radius) hits.Add(new RaycastHit { collider = collider, distance = along });
+				if ((p - d * along).magnitude <= radius) hits.Add(new RaycastHit { collider = collider });
 			}
 			return hits.ToArray();
 		}

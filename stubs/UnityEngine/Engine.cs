@@ -49,10 +49,10 @@ namespace UnityEngine
 			keyUp = null;
 		}
 
-		/// <summary>Runs frames of the given length for the given seconds of real (unscaled) time.</summary>
-		public static void Run(float seconds, float frame = 1 / 30f)
+		/// <summary>Runs frames of 1/30 s for the given seconds of real (unscaled) time.</summary>
+		public static void Run(float seconds)
 		{
-			for (int i = (int)System.Math.Round(seconds / frame); i > 0; i--) Step(frame);
+			for (int i = (int)System.Math.Round(seconds * 30); i > 0; i--) Step();
 		}
 
 		/// <summary>Input.GetKeyUp answers true for this key during the next frame.</summary>
