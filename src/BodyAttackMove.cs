@@ -43,7 +43,7 @@ public class BodyAttackMove : MoveBase
 			Vector3 vel2 = targetEnemy.transform.position - transform.position;
 			// Angle between the entry heading and the current line to the target, in radians,
 			// compared against homingAngleLimit converted from degrees.
-			float velAngle = Mathf.Acos(Vector3.Dot(vel1, vel2) / (vel1.magnitude * vel2.magnitude));
+			float velAngle = Mathf.Acos(Mathf.Clamp(Vector3.Dot(vel1, vel2) / (vel1.magnitude * vel2.magnitude), -1, 1));
 
 			if(lifeTime < homingTimeLimit && velAngle < homingAngleLimit * Mathf.Deg2Rad)
 			{

@@ -23,11 +23,9 @@ public class BurstBehaviour : MonoBehaviour
 		prePosition = transform.position;
 		prePrePosition = prePosition;
 
-		Animator _animator = enemyScript.animator;
+		Animator _animator = enemyScript ? enemyScript.animator : GetComponent<Animator>();
 		if(_animator)
 		{
-			// _animator is read from enemyScript before this check, so a null enemyScript fails
-			// earlier.
 			if(enemyScript)
 			{
 				_animator.SetTrigger("QuietMove");

@@ -235,9 +235,9 @@ public class GeometricMove : MoveBase
 		Vector3 startVec =	getPosition(startTransPos + transPos, startGeometry, startCenter, startTilt, startScales, startAngle , transitionDegrees);
 		Vector3 endVec =	getPosition(startTransPos + transPos, endGeometry, endCenter, endTilt, endScales, startAngle, transitionDegrees);
 		
-		// Blends the start and end shapes by progress; at transPos 0 with startTransPos 0 this is
-		// purely the start shape and at 1 the end shape.
-		transform.localPosition = (startTransPos + 1.0f - transPos) * startVec + (startTransPos  + transPos) * endVec;
+		// Blends the start and end shapes by progress; at transPos 0 this is purely the start shape
+		// and at 1 the end shape.
+		transform.localPosition = (1.0f - transPos) * startVec + transPos * endVec;
 	
 		
 		// 画面外に消えたら

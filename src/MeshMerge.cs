@@ -11,6 +11,7 @@ public class MeshMerge : MonoBehaviour {
       
       // create combined instance
       CombineInstance[] combine = new CombineInstance[meshFilters.Length];
+      int count = 0;
       
       // Only filters whose renderer shares targetMaterial are merged, each with its world matrix.
       for (int i=0; i < meshFilters.Length; i++) {
@@ -19,8 +20,9 @@ public class MeshMerge : MonoBehaviour {
             continue;
          }
          
-         combine[i].mesh = meshFilters[i].sharedMesh;
-         combine[i].transform = meshFilters[i].transform.localToWorldMatrix;
+         combine[count].mesh = meshFilters[i].sharedMesh;
+         combine[count].transform = meshFilters[i].transform.localToWorldMatrix;
+         count++;
 
          // disable merged objects except self.
          if (gameObject != meshFilters[i].gameObject) {
@@ -29,6 +31,7 @@ public class MeshMerge : MonoBehaviour {
          }
       }
       // merge combine mesh.
+      System.Array.Resize(ref combine, count);
       print(combine.Length);
       // A new Mesh takes the combined result in place of this object's mesh.
       transform.GetComponent<MeshFilter>().mesh = new Mesh();

@@ -54,7 +54,7 @@ public class RushMove : MoveBase {
 		return calculatedTweenTime * evaluateCoefficient[0];
 	}
 	
-	public void Stop() {
+	public override void Stop() {
 		for(int i=0; i<tweens.Length; i++) {
 			tweens[i].enabled = false;
 		}

@@ -134,6 +134,7 @@ public class GeometricMoveTests : Scene
 		move.endTiltVec = new Vector3(0, 90, 0);
 		move.startAngle = 90;
 		move.endAngle = 180;
+		move.startTransPos = 0.25f;
 		move.transPos = 1;
 		Time.timeScale = 0;
 
@@ -257,16 +258,20 @@ public class TweenDrivenMoveTests : Scene
 	}
 
 	[Fact]
-	public void RushBrakeStopsTheTweens()
+	public void RushBrakeAndStopStopTheTweens()
 	{
-		RushMove move = AddEnemy<RushMove>();
-		move.gameObject.AddComponent<TweenPosition>().to = new Vector3(0, 0, 30);
+		MoveBase braked = AddEnemy<RushMove>();
+		braked.gameObject.AddComponent<TweenPosition>().to = new Vector3(0, 0, 30);
+		MoveBase stopped = AddEnemy<RushMove>();
+		stopped.gameObject.AddComponent<TweenPosition>().to = new Vector3(0, 0, 30);
 
 		Engine.Run(0.5f);
-		move.BrakeAndStop();
+		braked.BrakeAndStop();
+		stopped.Stop();
 		Engine.Run(1);
 
-		Assert.Equal(15, move.transform.localPosition.z, 0);
+		Assert.Equal(15, braked.transform.localPosition.z, 0);
+		Assert.Equal(15, stopped.transform.localPosition.z, 0);
 	}
 
 	[Fact]

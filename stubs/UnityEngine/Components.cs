@@ -48,10 +48,11 @@ namespace UnityEngine
 	{
 		public Vector3[] vertices = new Vector3[0];
 
-		/// <summary>Joins the given meshes' vertices, each moved by its matrix; entries without a mesh are skipped.</summary>
+		/// <summary>Joins the given meshes' vertices, each moved by its matrix; an entry without a mesh is an error.</summary>
 		public void CombineMeshes(CombineInstance[] combine)
 		{
-			vertices = combine.Where(c => c.mesh != null).SelectMany(c => c.mesh.vertices.Select(c.transform.MultiplyPoint)).ToArray();
+			if (combine.Any(c => c.mesh == null)) throw new ArgumentException("Combine mesh instance is null");
+			vertices = combine.SelectMany(c => c.mesh.vertices.Select(c.transform.MultiplyPoint)).ToArray();
 		}
 	}
 
