@@ -51,7 +51,7 @@ public class BurstBehaviour : MonoBehaviour
 
 		if(geometricMove) geometricMove.enabled = false;
 		
-		float tarScale = 0.7f; ;
+		float tarScale = 0.7f;
 		float initScale = 1.0f;
 		float slowtime = 0.6f;
 

@@ -94,7 +94,6 @@ public class PerformanceCheck : MonoBehaviour
             case "RayCast":
                 Vector3 p1 = transform.position;
                 Vector3 direction = transform.forward;
-                float distance = direction.magnitude;
                 for (int i = 0; i < tryCount; i++)
                 {
                     var hits = Physics.SphereCastAll(p1, 10, direction, 1000);

@@ -15,7 +15,7 @@ public class RushMove : MoveBase {
 	void Awake () {
 		calculatedTweenTime = 0;
 		// Only TweenPosition durations count, without delays, unlike TweenMove.
-		tweens = (TweenPosition[])GetComponents<TweenPosition>();
+		tweens = GetComponents<TweenPosition>();
 		
 		for(int i=0; i<tweens.Length; i++) {
 			calculatedTweenTime += tweens[i].duration;
