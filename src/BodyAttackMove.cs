@@ -39,11 +39,10 @@ public class BodyAttackMove : MoveBase
 			}
 
 			// 目的地のenemyを見る
-			Vector3 vel1 = firstVel;
-			Vector3 vel2 = targetEnemy.transform.position - transform.position;
+			Vector3 toTarget = targetEnemy.transform.position - transform.position;
 			// Angle between the entry heading and the current line to the target, in radians,
 			// compared against homingAngleLimit converted from degrees.
-			float velAngle = Mathf.Acos(Mathf.Clamp(Vector3.Dot(vel1, vel2) / (vel1.magnitude * vel2.magnitude), -1, 1));
+			float velAngle = Mathf.Acos(Mathf.Clamp(Vector3.Dot(firstVel, toTarget) / (firstVel.magnitude * toTarget.magnitude), -1, 1));
 
 			if(lifeTime < homingTimeLimit && velAngle < homingAngleLimit * Mathf.Deg2Rad)
 			{
@@ -51,7 +50,7 @@ public class BodyAttackMove : MoveBase
 				Vector3 curVel = rigidbody.velocity;
 				// Blends the current heading toward the target; renormalising keeps the speed
 				// unchanged, so homing only turns.
-				Vector3 homingVel = curVel + vel2 * homingRate;
+				Vector3 homingVel = curVel + toTarget * homingRate;
 				rigidbody.velocity = homingVel.normalized * curVel.magnitude;
 				if(lookTarget)
 				{

@@ -171,19 +171,19 @@ public class GeometricMove : MoveBase
 	{
 		if(!enemyScript.moving)	return;
 		
-		float locTransitionEnteringDecceleration = this.entryAccel;
+		float phaseAccel = this.entryAccel;
 		switch(state)
 		{
-			case State.Stay: locTransitionEnteringDecceleration = this.stayAccel; break;
-			case State.Exit: locTransitionEnteringDecceleration = this.exitAccel; break;
+			case State.Stay: phaseAccel = this.stayAccel; break;
+			case State.Exit: phaseAccel = this.exitAccel; break;
 		}
 		// Negative while reversed, so the same speed factors move progress downward.
-		locTransitionEnteringDecceleration *= transitionDirection;
+		phaseAccel *= transitionDirection;
 		
 		
 		// 時間進行
 		if(this.isPlaying)
-			transPos += locTransitionEnteringDecceleration * (1.0f - brake) * (Time.deltaTime / geoTransitionTime);
+			transPos += phaseAccel * (1.0f - brake) * (Time.deltaTime / geoTransitionTime);
 				
 		// (1)行きつくとこまで行った場合（loop処理）
 		if (transPos < 0 || transPos > 1) {
@@ -228,8 +228,6 @@ public class GeometricMove : MoveBase
 		/*
 		 * 実際の移動処理
 		 */
-		Vector3 cache = transform.localPosition;
-
 		float transitionDegrees = endAngle - startAngle;
 		
 		Vector3 startVec =	getPosition(startTransPos + transPos, startGeometry, startCenter, startTilt, startScales, startAngle , transitionDegrees);
